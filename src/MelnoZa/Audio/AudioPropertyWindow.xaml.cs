@@ -88,13 +88,13 @@ namespace MelnoZa.Audio
 
         private void btnClose_Click(object sender, RoutedEventArgs e)
         {
-            if (cbVedioInput.SelectedItem != null)
+            if (cbVideoInput.SelectedItem != null)
             {
                 // A capture device is switched only when the selection differs from the index
                 // found at construction; refresh buttons do not update videoSelect or audioSelect.
-                if (cbVedioInput.SelectedIndex != videoSelect)
+                if (cbVideoInput.SelectedIndex != videoSelect)
                 {
-                    NetworkAPI.SelectVideoCapture(cbVedioInput.SelectedItem.ToString());
+                    NetworkAPI.SelectVideoCapture(cbVideoInput.SelectedItem.ToString());
                 }
             }
             if (cbAudioInput.SelectedItem != null)
@@ -120,7 +120,7 @@ namespace MelnoZa.Audio
 
         private int RefreshVideo()
         {
-            cbVedioInput.Items.Clear();
+            cbVideoInput.Items.Clear();
             // At most 5 devices are read; EnumVideoCapture receives the buffer size in videoCount
             // and the loop trusts the count it writes back.
             int videoCount = 5;
@@ -129,21 +129,21 @@ namespace MelnoZa.Audio
             for (int i = 0; i < videoCount; i++)
             {
                 String device = this.IntPtrToString(videolist[i]);
-                cbVedioInput.Items.Add(device);
+                cbVideoInput.Items.Add(device);
             }
             // The current device name is read into 50 characters and matched by exact text; with
             // no match SelectedIndex stays -1.
             StringBuilder curSelectVideo = new StringBuilder(50);
             NetworkAPI.GetCurVideoCapture(curSelectVideo, 50);
-            for (int i = 0; i < cbVedioInput.Items.Count; i++)
+            for (int i = 0; i < cbVideoInput.Items.Count; i++)
             {
-                if (cbVedioInput.Items[i].ToString() == curSelectVideo.ToString())
+                if (cbVideoInput.Items[i].ToString() == curSelectVideo.ToString())
                 {
-                    cbVedioInput.SelectedIndex = i;
+                    cbVideoInput.SelectedIndex = i;
                     break;
                 }
             }
-            return cbVedioInput.SelectedIndex;
+            return cbVideoInput.SelectedIndex;
         }
 
         private int RefreshAudio()
