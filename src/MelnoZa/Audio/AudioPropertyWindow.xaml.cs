@@ -178,18 +178,15 @@ namespace MelnoZa.Audio
         private string IntPtrToString(IntPtr intPtr)
         {
             int len = 50;
-            byte[] bytes = new byte[50];
-
-            for (int i = 0; i < len; ++i)
-                bytes[i] = 0x00;
+            byte[] bytes = new byte[len];
 
             Marshal.Copy(intPtr, bytes, 0, len);
 
-            var test = Encoding.Default.GetString(bytes);
+            var text = Encoding.Default.GetString(bytes);
 
             Marshal.FreeHGlobal(intPtr);
 
-            return test.Split(new char[] { '\0' })[0].ToString();
+            return text.Split(new char[] { '\0' })[0];
         }
         #endregion
 
