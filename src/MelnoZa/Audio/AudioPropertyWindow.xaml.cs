@@ -27,7 +27,7 @@ namespace MelnoZa.Audio
             audioSelect = RefreshAudio();
 
             // 窗口拖拽
-            this.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(moveWindow);
+            this.MouseLeftButtonDown += new MouseButtonEventHandler(moveWindow);
         }
 
         #region 自定义DependencyProperty
@@ -76,9 +76,8 @@ namespace MelnoZa.Audio
         /// </summary>
         void AudioPropertyWindow_Closed(object sender, EventArgs e)
         {
-            VideoList videoListCase = MelnoZa.Video.VideoList.GetVideoList();
             // 关闭时重新显示各视频窗口
-            foreach (VideoEntity item in videoListCase)
+            foreach (VideoEntity item in VideoList.GetVideoList())
             {
                 item.VideoWindow.Show();
                 item.VideoWindow.Topmost = true;
@@ -107,7 +106,7 @@ namespace MelnoZa.Audio
             this.Close();
         }
 
-        private void moveWindow(object sender, System.Windows.Input.MouseEventArgs e)
+        private void moveWindow(object sender, MouseEventArgs e)
         {
             this.DragMove();
         }
